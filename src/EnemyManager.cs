@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class EnemyManager : MonoBehaviour
 {
-	public PlayerHealth playerHealth;       
+	public HeroHealth playerHealth;       
 	public GameObject enemy;                
 	public Transform[] spawnPoints;          
 	public float spawnTime = 3f;            

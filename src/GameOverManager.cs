@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class GameOverManager : MonoBehaviour
 {
-    public PlayerHealth playerHealth;       
+    public HeroHealth playerHealth;       
     Animator anim;                          
 
     void Awake ()

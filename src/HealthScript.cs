@@ -15,7 +15,7 @@ public class HealthScript : MonoBehaviour
 	public float currentHealth = 100f;
 	public Animator anim;
 	public GameObject Bar;
-    GeneratePrisoners GPrisoner;
+    Generate_Prisoner GPrisoner;
 	float maxBarScale;
 	public int noOfHitstoDie = 2;
 	public static int prisonerDeathCount = 0;
@@ -208,7 +208,7 @@ public class HealthScript : MonoBehaviour
 		}
 
 	}
-		void callGameComplete()
+		public void callGameComplete()
 		{
 			print ("LEVELSUCCESS");
 			// The counter is static and outlives the scene, so it is reset when the level ends.
@@ -245,8 +245,8 @@ public class HealthScript : MonoBehaviour
 	{
 		// This needs an object tagged Player. Otherwise the lookup returns null and the call
 		// throws.
-		if (GameObject.FindGameObjectWithTag ("Player").GetComponent <HeroCtrl> ()) {
-			GameObject.FindGameObjectWithTag ("Player").GetComponent <HeroCtrl> ().enabled = false;
+		if (GameObject.FindGameObjectWithTag ("Player").GetComponent <NavAgentMove> ()) {
+			GameObject.FindGameObjectWithTag ("Player").GetComponent <NavAgentMove> ().enabled = false;
 		}
 		foreach (GameObject go in GameObject.FindGameObjectsWithTag ("Prisoner")) {
 			if (go.GetComponent<AIEnemyHit> ()) {

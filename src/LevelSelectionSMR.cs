@@ -12,6 +12,8 @@ public class LevelSelectionSMR : MonoBehaviour {
 	GameObject BGSound;
 	public GameObject LevelSelectionObj,MainMenuObj;
 	private AsyncOperation async; 
+	// Set by the level's Next button: the menu then opens on level selection.
+	public static bool LevelSelect;
 	// Use this for initialization
 	void Start () {
 		BGSound = GameObject.Find("BGsound");
@@ -21,6 +23,12 @@ public class LevelSelectionSMR : MonoBehaviour {
 
 		if(GameObject.Find("BtnTap")){
 			btnTap =GameObject.Find("BtnTap").GetComponent<AudioSource>();
+		}
+
+		if(LevelSelect){
+			LevelSelect = false;
+			MainMenuObj.SetActive(false);
+			LevelSelectionObj.SetActive(true);
 		}
 
 		

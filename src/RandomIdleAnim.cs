@@ -21,9 +21,8 @@ public class RandomIdleAnim : MonoBehaviour {
 				}else{
 					currentTime =0f;
 					gameObject.GetComponent <Animator > ().SetBool ("RandomIdle"+lastIndex,false);
-					// Range(0,5) gives 0 to 4, so index 0 can be set, which the reset branch never
-					// clears.
-					lastIndex = Random.Range (0,5);
+					// Range(1,5) gives 1 to 4, the idles that the reset branch clears.
+					lastIndex = Random.Range (1,5);
 					gameObject.GetComponent <Animator > ().SetBool ("RandomIdle"+lastIndex,true);
 				}
 		}else{

@@ -216,7 +216,7 @@ public class UIManager : MonoBehaviour {
 		}
 		Time.timeScale = 1f;
 		// Set before the load. Being static, it survives the scene change.
-		MainMenuController.LevelSelect = true;
+		LevelSelectionSMR.LevelSelect = true;
 		loading.SetActive (true);
 		Application.LoadLevel(0);
 	}
@@ -303,6 +303,16 @@ public  void	ShowLevelFail()
 		LevelSuccessPanel.transform.GetChild(0).GetComponent<TweenPosition>().PlayForward();
 		LevelSuccessPanel.transform.GetChild(1).GetComponent<TweenPosition>().PlayForward();
 		LevelSuccessPanel.transform.GetChild(2).GetComponent<TweenPosition>().PlayForward();
+	}
+
+	IEnumerator ShowADSuccess () {
+
+		yield return new WaitForSeconds (2);
+	}
+
+	IEnumerator ShowADFail () {
+
+		yield return new WaitForSeconds (2);
 	}
 
 	public void StopPos(bool isActive)

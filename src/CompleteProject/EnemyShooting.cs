@@ -91,6 +91,7 @@ namespace CompleteProject
 			gunParticles.Stop ();
 			gunParticles.Play ();
 			gunLine.enabled = true;
+			faceLight.enabled = true;
 			gunLine.SetPosition(0, transform.position);	
 			shootRay.origin = ShootingOrigin.transform.position;
 			shootRay.direction = transform.forward;

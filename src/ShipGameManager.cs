@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ShipGameManager : GameManager {
+
+	public void StartBtnPressed () {
+		StartAnimationDone ();
+	}
+}
