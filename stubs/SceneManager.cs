@@ -178,18 +178,15 @@ namespace UnityEngine.SceneManagement
 					Send (behaviour, "Start", null);
 				}
 			}
-			Time.inFixedUpdate = true;
-			foreach (Behaviour behaviour in behaviours) {
-				if (live (behaviour) && behaviour.started && Time.timeScale > 0f) {
-					Send (behaviour, "FixedUpdate", null);
+			foreach (string message in Time.timeScale > 0f ? new[] { "FixedUpdate", "Update" } : new[] { "Update" }) {
+				Time.inFixedUpdate = message == "FixedUpdate";
+				foreach (Behaviour behaviour in behaviours) {
+					if (live (behaviour) && behaviour.started) {
+						Send (behaviour, message, null);
+					}
 				}
 			}
 			Time.inFixedUpdate = false;
-			foreach (Behaviour behaviour in behaviours) {
-				if (live (behaviour) && behaviour.started) {
-					Send (behaviour, "Update", null);
-				}
-			}
 			foreach (Routine routine in routines.ToList ()) {
 				if (routine.owner != null && (routine.owner.destroyed || !routine.owner.gameObject.activeInHierarchy)) {
 					routines.Remove (routine);
