@@ -39,9 +39,9 @@ while ((line = Console.ReadLine ()) != null) {
 		Console.WriteLine (Named (word [1])?.GetComponent<Text> ()?.text);
 	} else if (word.Length > 3 || word.Length == 1) {
 		Console.WriteLine ("Unknown command: " + line);
-	} else if (Named (word [0])) {
+	} else if (Named (word [0]) is GameObject target) {
 		object arg = word.Length < 3 ? null : GameObject.Find (word [2]) ? GameObject.Find (word [2]).GetComponent<Collider> () : number [2];
-		GameObject.Find (word [0]).SendMessage (word [1], arg);
+		target.SendMessage (word [1], arg);
 	}
 }
 

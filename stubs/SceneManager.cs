@@ -43,7 +43,7 @@ namespace UnityEngine.SceneManagement
 			builders [sceneBuildIndex] ();
 			loading = false;
 			Application.loadedLevel = sceneBuildIndex;
-			foreach (GameObject gameObject in objects.ToList ()) {
+			foreach (GameObject gameObject in objects.Where (g => g.transform.parent == null).ToList ()) {
 				Wake (gameObject);
 			}
 		}
