@@ -129,7 +129,7 @@ IEnumerator ShowADFail () {
 
 	public void PauseBtnPressed()
 	{
-		if(PlayerPrefs.GetInt("Sound") == 1)
+		if(PlayerPrefs.GetInt("Sound") == 1 && btnTap)
 	   	{
 	   		btnTap.Play();
 	   	}
@@ -143,7 +143,7 @@ IEnumerator ShowADFail () {
 
 	public void ResumeBtnPressed()
 	{
-		if(PlayerPrefs.GetInt("Sound") == 1)
+		if(PlayerPrefs.GetInt("Sound") == 1 && btnTap)
 	   	{
 	   		btnTap.Play();
 	   	}
@@ -155,7 +155,7 @@ IEnumerator ShowADFail () {
 	
 	public void RestartBtnPressed()
 	{
-		if(PlayerPrefs.GetInt("Sound") == 1)
+		if(PlayerPrefs.GetInt("Sound") == 1 && btnTap)
 	   	{
 	   		btnTap.Play();
 	   	}
@@ -168,7 +168,7 @@ IEnumerator ShowADFail () {
 
 	public void NextBtnPressed()
 	{
-		if(PlayerPrefs.GetInt("Sound") == 1)
+		if(PlayerPrefs.GetInt("Sound") == 1 && btnTap)
 	   	{
 	   		btnTap.Play();
 	   	}
@@ -181,7 +181,7 @@ IEnumerator ShowADFail () {
 	}
 	public void HomeBtnPressed()
 	{
-		if(PlayerPrefs.GetInt("Sound") == 1)
+		if(PlayerPrefs.GetInt("Sound") == 1 && btnTap)
 	   	{
 	   		btnTap.Play();
 	   	}

@@ -277,7 +277,8 @@ public class HealthScript : MonoBehaviour
 			nma.Stop ();
 		}
 		yield return new WaitForSeconds (2f);
-		nma.enabled = true;
+		// A character that died meanwhile keeps the agent that die() turned off.
+		nma.enabled = !isDead;
 		if (nma.enabled == true) {
 			nma.Resume ();
 		}

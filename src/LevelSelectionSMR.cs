@@ -80,10 +80,8 @@ public class LevelSelectionSMR : MonoBehaviour {
 
 	public void LevelSelectBtnPressed(int levelno)
 	{
-			if(PlayerPrefs.GetInt("Sound") == 1)
+			if(PlayerPrefs.GetInt("Sound") == 1 && btnTap)
 		   	{
-		   		// btnTap stays null when no BtnTap object exists, so sound on with no BtnTap
-		   		// throws here.
 		   		btnTap.Play();
 		   	}
 		// CurrentLevel must be stored before loading starts so the next scene can read it.
@@ -97,7 +95,7 @@ public class LevelSelectionSMR : MonoBehaviour {
 	}
 	public void BackBtnPressed()
 	{
-			if(PlayerPrefs.GetInt("Sound") == 1)
+			if(PlayerPrefs.GetInt("Sound") == 1 && btnTap)
 		   	{
 		   		btnTap.Play();
 		   	}

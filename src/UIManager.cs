@@ -77,7 +77,8 @@ public class UIManager : MonoBehaviour {
 	{
 
 		TurnOnOffCanvas (true);
-		btnTap.Play ();
+		if (btnTap)
+			btnTap.Play ();
 		if(GM.CurrentLevel==1)
 		{
 			Tutorial1.SetActive(true);
@@ -144,7 +145,7 @@ public class UIManager : MonoBehaviour {
 	
 	public void PauseBtnPressed()
 	{
-		if (PlayerPrefs.GetInt ("Sound") == 1) {
+		if (PlayerPrefs.GetInt ("Sound") == 1 && btnTap) {
 			btnTap.Play ();
 		}
 
@@ -184,7 +185,7 @@ public class UIManager : MonoBehaviour {
 	{
 		GM.MYCAR [1].GetComponent<EVP.RigidbodyPause> ().pause = false;
 		StopEnemy (true);
-		if (PlayerPrefs.GetInt ("Sound") == 1) {
+		if (PlayerPrefs.GetInt ("Sound") == 1 && btnTap) {
 			btnTap.Play ();
 		}
 		
@@ -199,7 +200,7 @@ public class UIManager : MonoBehaviour {
 	
 	public void RestartBtnPressed()
 	{
-			if (PlayerPrefs.GetInt ("Sound") == 1) {
+			if (PlayerPrefs.GetInt ("Sound") == 1 && btnTap) {
 			btnTap.Play ();
 		}
 		
@@ -211,7 +212,7 @@ public class UIManager : MonoBehaviour {
 	
 	public void NextBtnPressed()
 	{
-		if (PlayerPrefs.GetInt ("Sound") == 1) {
+		if (PlayerPrefs.GetInt ("Sound") == 1 && btnTap) {
 			btnTap.Play ();
 		}
 		Time.timeScale = 1f;
@@ -223,7 +224,7 @@ public class UIManager : MonoBehaviour {
 	
 	public void HomeBtnPressed()
 	{
-		if (PlayerPrefs.GetInt ("Sound") == 1) {
+		if (PlayerPrefs.GetInt ("Sound") == 1 && btnTap) {
 			btnTap.Play ();
 		}
 		

@@ -7,12 +7,12 @@ public class WeaponHit : MonoBehaviour {
 	GameObject _particleList;
 	public GameObject[] particlesList;
 	public bool hasBat;
-	float healthDecValue;
+	float healthDecValue = 10f;
 	// Use this for initialization
 	void Start () {
 		_particleList = GameObject.Find("ParticleList");
 		// Damage depends on the root tag: prisoner 10 or 20 with a bat, player 30 or 40 with a
-		// bat; other roots keep 0.
+		// bat; other roots keep 10.
 		if(gameObject.transform.root.tag =="Prisoner"){
 			parentHit = GetComponentInParent <AIEnemyHit > ();
 			if(hasBat){
@@ -35,7 +35,7 @@ public class WeaponHit : MonoBehaviour {
 		// A non-player weapon damages a HeroHealth target once per swing: isHitting and CanHit are
 		// both cleared until the next swing and trigger exit.
 		if( transform.root.gameObject.tag !="Player" && CollisionObject.GetComponent <HeroHealth> () && gameObject.transform.root.GetComponent <IsHittingScript>().isHitting && CanHit){
-			CollisionObject.GetComponent <HeroHealth> ().TakeDamage(10f);
+			CollisionObject.GetComponent <HeroHealth> ().TakeDamage(healthDecValue);
 			 
 			gameObject.transform.root.GetComponent <IsHittingScript>().isHitting = false;
 			CanHit = false;

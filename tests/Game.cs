@@ -16,7 +16,10 @@ static class Game
 		Scenes.Register ();
 	}
 
-	public static void Load (int scene, int level = 1, int unlocked = 1)
+	/// <summary>
+	/// The scene loaded and started; the object named without, if any, removed before its scripts start.
+	/// </summary>
+	public static void Load (int scene, int level = 1, int unlocked = 1, string without = null)
 	{
 		PlayerPrefs.DeleteAll ();
 		PlayerPrefs.SetInt ("CurrentLevel", level);
@@ -24,6 +27,9 @@ static class Game
 		Time.timeScale = 1f;
 		HealthScript.prisonerDeathCount = 0;
 		SceneManager.LoadScene (scene);
+		if (without != null) {
+			UnityEngine.Object.Destroy (GameObject.Find (without));
+		}
 		SceneManager.Run (0f);
 	}
 

@@ -34,6 +34,14 @@ public class JobTests
 		SceneManager.Run (0.02f);
 		Assert.Equal (1, Application.loadedLevel);
 		Assert.Equal (3, Get<MyGameManager> ("GameManager").CurrentLevel);
+
+		LevelSelectionSMR.LevelSelect = true;
+		Load (0, without: "BtnTap");
+		PlayerPrefs.SetInt ("Sound", 1);
+		Find ("MenuManager").SendMessage ("BackBtnPressed");
+		Find ("MenuManager").SendMessage ("LevelSelectBtnPressed", 2f);
+		Assert.True (Find ("MainMenu") && Find ("Loading"));
+		SceneManager.Run (0.02f);
 	}
 
 	[Fact]
@@ -54,6 +62,11 @@ public class JobTests
 		Assert.True (ui.GameplayUI.activeSelf && ui.MiniMapCanvas.enabled && Get<SmoothFollow> ("CameraRig").enabled);
 		Assert.Equal (ui.Brief.GetComponent<TweenPosition> ().from, ui.Brief.transform.localPosition);
 		Assert.True (Get<AudioSource> ("BtnTap").isPlaying && ui.Tutorial1.activeSelf);
+		SceneManager.Run (0.1f);
+		Assert.Equal (2, GameObject.FindGameObjectsWithTag ("Prisoner").Length);
+
+		Load (1, without: "BtnTap");
+		Find ("UIManager").SendMessage ("OkButtonPressed");
 		SceneManager.Run (0.1f);
 		Assert.Equal (2, GameObject.FindGameObjectsWithTag ("Prisoner").Length);
 	}
@@ -100,7 +113,8 @@ public class JobTests
 		Assert.Equal (0, Application.loadedLevel);
 		Assert.True (Get<LevelSelectionSMR> ("MenuManager").LevelSelectionObj.activeSelf);
 
-		Load (1);
+		Load (1, without: "BtnTap");
+		PlayerPrefs.SetInt ("Sound", 1);
 		Find ("UIManager").SendMessage ("HomeBtnPressed");
 		SceneManager.Run (0f);
 		Assert.True (Get<LevelSelectionSMR> ("MenuManager").MainMenuObj.activeSelf);
@@ -235,6 +249,15 @@ public class JobTests
 		SceneManager.Run (3.1f);
 		Assert.False (Find ("BloodSplash(Clone)"));
 		Assert.DoesNotContain (Object.FindObjectsOfType (typeof(Transform)), t => t.name.StartsWith ("Splash"));
+
+		Load (1);
+		Get<Generate_Prisoner> ("EnemyGenerator").Prisoner.transform.FindChild ("PrisonerForearm").GetComponent<WeaponHit> ().hasBat = true;
+		Find ("UIManager").SendMessage ("OkButtonPressed");
+		SceneManager.Run (0.1f);
+		prisoner = GameObject.FindGameObjectWithTag ("Prisoner");
+		prisoner.SendMessage ("isHittingtrue");
+		prisoner.transform.FindChild ("PrisonerForearm").gameObject.SendMessage ("OnTriggerEnter", Get<Collider> ("Player"));
+		Assert.Equal (80f, Get<HeroHealth> ("Player").CurrentHealth);
 	}
 
 	[Fact]
