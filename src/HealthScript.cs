@@ -288,7 +288,7 @@ public class HealthScript : MonoBehaviour
 	{
 		// Blood appears 2 units above the pivot and is removed after 3 s.
 		Vector3 bloodPos = new Vector3(transform.position.x, transform.position.y + 2, transform.position.z);
-		GameObject bloodGO = Instantiate(BloodParticle, bloodPos, transform.rotation) as GameObject;
+		GameObject bloodGO = Instantiate(BloodParticle, bloodPos, transform.rotation);
 		Destroy(bloodGO, 3);
 	}
 
