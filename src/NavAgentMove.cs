@@ -10,7 +10,7 @@ public class NavAgentMove : MonoBehaviour
     public GameObject FollowObject;
     public bool police;
     private Animator anim;
-    private AIEnemyHit AIEnemH;
+    private AIEnemyHit enemyHit;
     public GameObject[] Wheels;
     public bool FollowObjectStart;
 
@@ -18,7 +18,7 @@ public class NavAgentMove : MonoBehaviour
     {
         agent = GetComponent<NavMeshAgent>();
         anim = GetComponent<Animator>();
-        AIEnemH = GetComponent<AIEnemyHit>();
+        enemyHit = GetComponent<AIEnemyHit>();
 		if (FollowObjectStart == true) 
 		{
 			print ("Follow Hero start");
@@ -34,11 +34,11 @@ public class NavAgentMove : MonoBehaviour
 		{
 			if (Input.GetMouseButtonDown(0))
 			{
-				RaycastHit Hit;
-				Ray Ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-				if (Physics.Raycast(Ray, out Hit))
+				RaycastHit hit;
+				Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+				if (Physics.Raycast(ray, out hit))
 				{
-					agent.SetDestination(Hit.point);
+					agent.SetDestination(hit.point);
 				}
 			}
 		}
@@ -70,7 +70,7 @@ public class NavAgentMove : MonoBehaviour
                 anim.SetBool("Walking", false);
                 anim.SetFloat("AxisY", 0);
                 // Attack is called every frame while in range. AIEnemyHit must be on this object.
-                AIEnemH.Attack();
+                enemyHit.Attack();
             }
             else
             {
