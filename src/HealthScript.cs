@@ -15,7 +15,6 @@ public class HealthScript : MonoBehaviour
 	public float currentHealth = 100f;
 	public Animator anim;
 	public GameObject Bar;
-    Generate_Prisoner GPrisoner;
 	float maxBarScale;
 	public int noOfHitstoDie = 2;
 	public static int prisonerDeathCount = 0;
@@ -84,7 +83,7 @@ public class HealthScript : MonoBehaviour
 			if (Bar.transform.localScale.y <= 0f) {
 				if (gameObject.tag == "Player") 
 				{
-					if (GPrisoner.CanDie) 
+					if (GP.CanDie) 
 					{
 						if (isDead == false) 
 						{
